@@ -52,9 +52,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal DataPointCollection(Series series) => this.series = series;
 
-        public void AddXY(double x, double y)
+        public void AddXY(double x, double y) => Add(new DataPoint(x, y));
+
+        protected override void InsertItem(int index, DataPoint item)
         {
-            Add(new DataPoint(x, y));
+            base.InsertItem(index, item);
             series.Owner?.Invalidate();
         }
     }
@@ -70,8 +72,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Chart : Control, ISupportInitialize
     {
-        private static readonly Color[] Palette = { Color.RoyalBlue, Color.OrangeRed, Color.SeaGreen };
-
         public Chart()
         {
             ChartAreas = new ChartElementCollection<ChartArea>(this);
@@ -103,20 +103,18 @@ namespace System.Windows.Forms.DataVisualization.Charting
             double maxY = all.Length > 0 ? all.Max(p => p.YValues[0]) : 1;
             double spanX = maxX > minX ? maxX - minX : 1;
             double spanY = maxY > minY ? maxY - minY : 1;
-            for (int s = 0; s < Series.Count; s++)
+            using (Pen pen = new Pen(Color.RoyalBlue, 2))
             {
-                Color color = Palette[s % Palette.Length];
-                using (Brush brush = new SolidBrush(color))
-                using (Pen pen = new Pen(color, 2))
+                for (int s = 0; s < Series.Count; s++)
                 {
-                    e.Graphics.DrawString(Series[s].Name, Font, brush, area.Left, 8 + s * Font.Height);
+                    e.Graphics.DrawString(Series[s].Name, Font, Brushes.RoyalBlue, area.Left, 8 + s * Font.Height);
                     PointF[] points = Series[s].Points.Select(p => new PointF(
                         (float)(area.Left + (p.XValue - minX) / spanX * area.Width),
                         (float)(area.Bottom - (p.YValues[0] - minY) / spanY * area.Height))).ToArray();
                     if (points.Length > 1)
                         e.Graphics.DrawLines(pen, points);
                     foreach (PointF point in points)
-                        e.Graphics.FillEllipse(brush, point.X - 3, point.Y - 3, 6, 6);
+                        e.Graphics.FillEllipse(Brushes.RoyalBlue, point.X - 3, point.Y - 3, 6, 6);
                 }
             }
         }
