@@ -42,6 +42,8 @@ namespace RadiationOfPlasma.UserControls
 
         static List<double> _fakeAnalyticalSignal = new List<double>();
 
+        static List<double> _fakeSumAnalyticalSignal = new List<double>();
+
         static List<double> _concentrationValueList = new List<double>();
 
         static List<double> _deltaConcentrationValueList = new List<double>();
@@ -51,11 +53,11 @@ namespace RadiationOfPlasma.UserControls
         /// <summary>
         /// Raw text copied on each TextChanged and parsed only when the sync button is pressed.
         /// </summary>
-        static string _validValueI = null;
+        static string _validValueI = "";
 
-        static string _backgroundValueI = null;
+        static string _backgroundValueI = "";
 
-        static string _concentrationValue = null;
+        static string _concentrationValue = "";
 
         static List<double> _resultSum = new List<double>();
 
@@ -70,6 +72,11 @@ namespace RadiationOfPlasma.UserControls
             // all lists up to this count.
             if (_amountOfSignalM != 0)
             {
+                // Each press computes afresh from the synchronised values.
+                foreach (List<double> list in new[] { _differenceAnalyticalSignal, _summaryIntensity, _realAnalyticalSignal, _fakeSumAnalyticalSignal, _SignalIntensity, _deltaConcentrationValueList, _deltaIValueList, _resultSum, _fakeresult })
+                {
+                    list.Clear();
+                }
                 //Действительное значение I - фоновое значение I = Разность аналитического сигнала
                 for (int i = 0; i < _amountOfSignalM; i++)
                 {
@@ -112,13 +119,13 @@ namespace RadiationOfPlasma.UserControls
                     {
                         temp += _differenceAnalyticalSignal[j];
                     }
-                    _fakeAnalyticalSignal.Add(temp);
+                    _fakeSumAnalyticalSignal.Add(temp);
                 }
 
                 //Интенсивность сигнала
                 for (int i = 0; i < _amountOfSignalM; i++)
                 {
-                    _SignalIntensity.Add(_realAnalyticalSignal[i] + _fakeAnalyticalSignal[i]);
+                    _SignalIntensity.Add(_realAnalyticalSignal[i] + _fakeSumAnalyticalSignal[i]);
                 }
 
                 //Получение дельта значений
@@ -143,16 +150,16 @@ namespace RadiationOfPlasma.UserControls
                     xs[i] = _deltaConcentrationValueList[i];
                 }
 
-                LSM lsm = new LSM(xs, xs);
+                LSM lsm = new LSM(xs, _deltaIValueList.ToArray());
                 lsm.Polynomial(2);
 
                 for (int i = 0; i < _amountOfSignalM; i++)
                 {
-                    MessageBox.Show(string.Format("{0} {1} {2}", _resultSum.Count, _deltaConcentrationValueList.Count, _summaryIntensity.Count));
+                    System.Diagnostics.Debug.WriteLine(string.Format("{0} {1} {2}", _resultSum.Count, _deltaConcentrationValueList.Count, _summaryIntensity.Count));
                     // Squared gap between the concentration offset and the summary-intensity
                     // offset, both measured from entry 0. The plain value is copied to the second
                     // list before the division below.
-                    _resultSum.Add(Math.Pow(_deltaConcentrationValueList[i] -  _deltaConcentrationValueList[0] - (_summaryIntensity[i] - _summaryIntensity[0]), 2));
+                    _resultSum.Add(Math.Pow(_concentrationValueList[i] - _concentrationValueList[0] - (_summaryIntensity[i] - _summaryIntensity[0]), 2));
                     _fakeresult.Add(_resultSum[i]);
                     // Entry 0 divides by the first concentration squared, because delta 0 holds
                     // that raw value.
@@ -192,6 +199,12 @@ namespace RadiationOfPlasma.UserControls
 
         private void SyncCalculationBtn_Click(object sender, EventArgs e)
         {
+            // A new sync replaces the stored values; the count stays 0 until all three lists are read.
+            _amountOfSignalM = 0;
+            foreach (List<double> list in new[] { _validAnalyticalSignal, _fakeAnalyticalSignal, _concentrationValueList })
+            {
+                list.Clear();
+            }
             string[] words = _validValueI.Split(' ');
 
             // перебор слов
@@ -202,14 +215,22 @@ namespace RadiationOfPlasma.UserControls
                 if (item != null && item.Length > 0)
                 {
                     // TryParse follows the current culture's decimal separator. Tokens it rejects
-                    // go to Convert.ToInt32, which throws on non-numeric text.
+                    // go to Convert.ToInt32, which throws on non-numeric text; the sync then stops with a message.
                     if (double.TryParse(item, out double result))
                     {
                        _validAnalyticalSignal.Add(Convert.ToDouble(result));
                     }
                     else
                     {
-                        _validAnalyticalSignal.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                        try
+                        {
+                            _validAnalyticalSignal.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                        }
+                        catch (FormatException)
+                        {
+                            MessageBox.Show(string.Format("Неверное значение: {0}", item));
+                            return;
+                        }
                     }
                 }
             }
@@ -228,7 +249,15 @@ namespace RadiationOfPlasma.UserControls
                     }
                     else
                     {
-                        _fakeAnalyticalSignal.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                        try
+                        {
+                            _fakeAnalyticalSignal.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                        }
+                        catch (FormatException)
+                        {
+                            MessageBox.Show(string.Format("Неверное значение: {0}", item));
+                            return;
+                        }
                     }
                 }
             }
@@ -247,7 +276,15 @@ namespace RadiationOfPlasma.UserControls
                     }
                     else
                     {
-                        _concentrationValueList.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                        try
+                        {
+                            _concentrationValueList.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                        }
+                        catch (FormatException)
+                        {
+                            MessageBox.Show(string.Format("Неверное значение: {0}", item));
+                            return;
+                        }
                     }
                 }
             }
@@ -259,6 +296,7 @@ namespace RadiationOfPlasma.UserControls
             {
                 MessageBox.Show("Несовпадение количества значений!");
                 _amountOfSignalM = 0;
+                return;
             }
             CalculationResultTextBox.Text = "Успешная синхронизация. Значения сохранены!";
         }
