@@ -22,12 +22,14 @@ namespace RadiationOfPlasma.UserControls
             // static fields.
             Calculation calculation = new Calculation();
             int amount = calculation.GetAmountOfSygnals();
+            RealValuesChart.Series["Точное Фон. Значение"].Points.Clear();
+            FakeValuesChart.Series["Фон. значение"].Points.Clear();
             if (amount > 0)
             {
                 for(int i = 0; i < amount; i++)
                 {
-                    // Series names must match those set in InitializeComponent. Points are
-                    // appended, so each click adds another full set.
+                    // Series names must match those set in InitializeComponent. The old points
+                    // were cleared above, so each click shows the current values once.
                     RealValuesChart.Series["Точное Фон. Значение"].Points.AddXY(calculation.GetDelaValueC(i), calculation.GetCalculationValue(i));
                     FakeValuesChart.Series["Фон. значение"].Points.AddXY(calculation.GetDelaValueC(i), calculation.GetFakeCalculationValue(i));
                 }

@@ -59,6 +59,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             base.InsertItem(index, item);
             series.Owner?.Invalidate();
         }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            series.Owner?.Invalidate();
+        }
     }
 
     public class Series : ChartElement
