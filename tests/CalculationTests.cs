@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using RadiationOfPlasma.UserControls;
@@ -15,17 +13,9 @@ namespace RadiationOfPlasma.Tests
     {
         private readonly Calculation calculation = new Calculation();
 
-        // Calculation keeps its lists in static fields that every instance shares; each test starts afresh.
-        public CalculationTests()
-        {
-            foreach (FieldInfo field in typeof(Calculation).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-            {
-                if (field.GetValue(null) is List<double> list)
-                    list.Clear();
-                else if (field.FieldType == typeof(int))
-                    field.SetValue(null, 0);
-            }
-        }
+        // Calculation keeps its state in static fields that every instance shares; each test starts
+        // from their initial values, as a freshly started program does.
+        public CalculationTests() => typeof(Calculation).TypeInitializer.Invoke(null, null);
 
         private static T Find<T>(Control parent, string name) where T : Control
             => (T)parent.Controls[name];
@@ -67,26 +57,35 @@ namespace RadiationOfPlasma.Tests
         [Fact]
         public void SyncStoresTheValuesWhoseCountsMatch()
         {
+            Sync("1 2", "3 4", "5 6");
             Assert.Equal(0, Sync("10 20  30", "4 5 6", "1 3 4"));
             Assert.Equal(3, calculation.GetAmountOfSygnals());
             Assert.Equal("Успешная синхронизация. Значения сохранены!", Find<RichTextBox>(calculation, "CalculationResultTextBox").Text);
         }
 
         [Fact]
-        public void SyncWithCountsThatDifferWarnsAndStoresNone()
+        public void SyncWithMissingOrBadValuesWarnsAndStoresNone()
         {
+            Find<TextBox>(calculation, "ValidITextFob").Text = "10";
+            Assert.Equal(1, ClosingMessageBoxes(Find<Button>(calculation, "SyncCalculationBtn").PerformClick));
+            Assert.Equal(0, calculation.GetAmountOfSygnals());
+
             Assert.Equal(1, Sync("10 20 30", "4 5", "1 3 4"));
+            Assert.Equal(0, calculation.GetAmountOfSygnals());
+
+            Sync("10 20 30", "4 5 6", "1 3 4");
+            Assert.Equal(1, Sync("10 2x 30", "4 5 6", "1 3 4"));
             Assert.Equal(0, calculation.GetAmountOfSygnals());
         }
 
         [Fact]
         public void CalculatePrintsTheExactAndPlainBackgroundValues()
         {
-            Sync("10 20 30", "4 5 6", "1 3 4");
+            Sync("10 20 30", "4 5 6", "1 2 3");
+            Assert.Equal(0, ClosingMessageBoxes(Find<Button>(calculation, "AuthBtn").PerformClick));
             string result = Calculate();
-            Assert.Contains("Количество введенных значений: 3", result);
-            Assert.Contains("Точные значения фонового сигнала:\n0 81 144 \n", result);
-            Assert.EndsWith("Значение при обычном рассчете:\n0 324 1296 ", result);
+            Assert.Equal("\nКоличество введенных значений: 3\n\nТочные значения фонового сигнала:\n0 324 324 \n"
+                + "Значение при обычном рассчете:\n0 324 1296 ", result.Substring(result.LastIndexOf("\nКоличество")));
         }
 
         [Fact]
@@ -105,12 +104,13 @@ namespace RadiationOfPlasma.Tests
         [Fact]
         public void GraphPlotsTheCalculatedValuesAgainstTheConcentrationOffsets()
         {
-            Sync("10 20 30", "4 5 6", "1 3 4");
+            Sync("10 20 30", "4 5 6", "1 2 3");
             Calculate();
             Graph graph = new Graph();
             Find<Button>(graph, "UpdateGrapghBtn").PerformClick();
-            Assert.Equal(new[] { "1 0", "2 81", "3 144" }, Points(graph, "RealValuesChart", "Точное Фон. Значение"));
-            Assert.Equal(new[] { "1 0", "2 324", "3 1296" }, Points(graph, "FakeValuesChart", "Фон. значение"));
+            Find<Button>(graph, "UpdateGrapghBtn").PerformClick();
+            Assert.Equal(new[] { "1 0", "1 324", "2 324" }, Points(graph, "RealValuesChart", "Точное Фон. Значение"));
+            Assert.Equal(new[] { "1 0", "1 324", "2 1296" }, Points(graph, "FakeValuesChart", "Фон. значение"));
         }
 
         private static string[] Points(Graph graph, string chart, string series)
