@@ -15,8 +15,8 @@ namespace RadiationOfPlasma.UserControls
     /// </summary>
     public class Calculation : UserControl
     {
-        private SiticoneButton AuthBtn;
-        private SiticoneTextBox ValidITextFob;
+        private SiticoneButton CalculationBtn;
+        private SiticoneTextBox ValidITextBox;
         private SiticoneTextBox BackGroundIValueTextBox;
         private SiticoneTextBox ConcentrationTextBoxValue;
         private SiticoneButton SyncCalculationBtn;
@@ -66,7 +66,7 @@ namespace RadiationOfPlasma.UserControls
 
         public Calculation() => InitializeComponent();
 
-        private void AuthBtn_Click(object sender, EventArgs e)
+        private void CalculationBtn_Click(object sender, EventArgs e)
         {
             // Guards against unsynchronised or mismatched input, since every loop below indexes
             // all lists up to this count.
@@ -182,9 +182,9 @@ namespace RadiationOfPlasma.UserControls
             }
         }
 
-        private void ValidITextFob_TextChanged(object sender, EventArgs e)
+        private void ValidITextBox_TextChanged(object sender, EventArgs e)
         {
-            _validValueI = ValidITextFob.Text;
+            _validValueI = ValidITextBox.Text;
         }
 
         private void BackGroundIValueTextBox_TextChanged(object sender, EventArgs e)
@@ -336,62 +336,62 @@ namespace RadiationOfPlasma.UserControls
 
         private void InitializeComponent()
         {
-            this.AuthBtn = new SiticoneButton();
-            this.ValidITextFob = new SiticoneTextBox();
+            this.CalculationBtn = new SiticoneButton();
+            this.ValidITextBox = new SiticoneTextBox();
             this.BackGroundIValueTextBox = new SiticoneTextBox();
             this.ConcentrationTextBoxValue = new SiticoneTextBox();
             this.SyncCalculationBtn = new SiticoneButton();
             this.CalculationResultTextBox = new RichTextBox();
             this.SuspendLayout();
             // 
-            // AuthBtn
+            // CalculationBtn
             // 
-            this.AuthBtn.Animated = true;
-            this.AuthBtn.BorderRadius = 5;
-            this.AuthBtn.CheckedState.Parent = this.AuthBtn;
-            this.AuthBtn.Cursor = Cursors.Hand;
-            this.AuthBtn.CustomImages.Parent = this.AuthBtn;
-            this.AuthBtn.DisabledState.BorderColor = Color.DarkGray;
-            this.AuthBtn.DisabledState.CustomBorderColor = Color.DarkGray;
-            this.AuthBtn.DisabledState.FillColor = Color.FromArgb(169, 169, 169);
-            this.AuthBtn.DisabledState.ForeColor = Color.FromArgb(141, 141, 141);
-            this.AuthBtn.DisabledState.Parent = this.AuthBtn;
-            this.AuthBtn.FillColor = SystemColors.HotTrack;
-            this.AuthBtn.Font = new Font("Bahnschrift Condensed", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.AuthBtn.ForeColor = Color.Black;
-            this.AuthBtn.HoverState.Parent = this.AuthBtn;
-            this.AuthBtn.Location = new Point(649, 333);
-            this.AuthBtn.Name = "AuthBtn";
-            this.AuthBtn.ShadowDecoration.Parent = this.AuthBtn;
-            this.AuthBtn.Size = new Size(200, 45);
-            this.AuthBtn.TabIndex = 8;
-            this.AuthBtn.Text = "Расчёт";
-            this.AuthBtn.Click += new EventHandler(this.AuthBtn_Click);
+            this.CalculationBtn.Animated = true;
+            this.CalculationBtn.BorderRadius = 5;
+            this.CalculationBtn.CheckedState.Parent = this.CalculationBtn;
+            this.CalculationBtn.Cursor = Cursors.Hand;
+            this.CalculationBtn.CustomImages.Parent = this.CalculationBtn;
+            this.CalculationBtn.DisabledState.BorderColor = Color.DarkGray;
+            this.CalculationBtn.DisabledState.CustomBorderColor = Color.DarkGray;
+            this.CalculationBtn.DisabledState.FillColor = Color.FromArgb(169, 169, 169);
+            this.CalculationBtn.DisabledState.ForeColor = Color.FromArgb(141, 141, 141);
+            this.CalculationBtn.DisabledState.Parent = this.CalculationBtn;
+            this.CalculationBtn.FillColor = SystemColors.HotTrack;
+            this.CalculationBtn.Font = new Font("Bahnschrift Condensed", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.CalculationBtn.ForeColor = Color.Black;
+            this.CalculationBtn.HoverState.Parent = this.CalculationBtn;
+            this.CalculationBtn.Location = new Point(649, 333);
+            this.CalculationBtn.Name = "CalculationBtn";
+            this.CalculationBtn.ShadowDecoration.Parent = this.CalculationBtn;
+            this.CalculationBtn.Size = new Size(200, 45);
+            this.CalculationBtn.TabIndex = 8;
+            this.CalculationBtn.Text = "Расчёт";
+            this.CalculationBtn.Click += new EventHandler(this.CalculationBtn_Click);
             // 
-            // ValidITextFob
+            // ValidITextBox
             // 
-            this.ValidITextFob.Cursor = Cursors.IBeam;
-            this.ValidITextFob.DefaultText = "";
-            this.ValidITextFob.DisabledState.BorderColor = Color.FromArgb(208, 208, 208);
-            this.ValidITextFob.DisabledState.FillColor = Color.FromArgb(226, 226, 226);
-            this.ValidITextFob.DisabledState.ForeColor = Color.FromArgb(138, 138, 138);
-            this.ValidITextFob.DisabledState.Parent = this.ValidITextFob;
-            this.ValidITextFob.DisabledState.PlaceholderForeColor = Color.FromArgb(138, 138, 138);
-            this.ValidITextFob.FocusedState.BorderColor = Color.FromArgb(94, 148, 255);
-            this.ValidITextFob.FocusedState.Parent = this.ValidITextFob;
-            this.ValidITextFob.Font = new Font("Segoe UI", 9F);
-            this.ValidITextFob.HoverState.BorderColor = Color.FromArgb(94, 148, 255);
-            this.ValidITextFob.HoverState.Parent = this.ValidITextFob;
-            this.ValidITextFob.Location = new Point(76, 36);
-            this.ValidITextFob.Name = "ValidITextFob";
-            this.ValidITextFob.PasswordChar = '\0';
-            this.ValidITextFob.PlaceholderText = "Введите действительное значение I";
-            this.ValidITextFob.SelectedText = "";
-            this.ValidITextFob.ShadowDecoration.Parent = this.ValidITextFob;
-            this.ValidITextFob.Size = new Size(209, 36);
-            this.ValidITextFob.TabIndex = 9;
-            this.ValidITextFob.TextAlign = HorizontalAlignment.Center;
-            this.ValidITextFob.TextChanged += new EventHandler(this.ValidITextFob_TextChanged);
+            this.ValidITextBox.Cursor = Cursors.IBeam;
+            this.ValidITextBox.DefaultText = "";
+            this.ValidITextBox.DisabledState.BorderColor = Color.FromArgb(208, 208, 208);
+            this.ValidITextBox.DisabledState.FillColor = Color.FromArgb(226, 226, 226);
+            this.ValidITextBox.DisabledState.ForeColor = Color.FromArgb(138, 138, 138);
+            this.ValidITextBox.DisabledState.Parent = this.ValidITextBox;
+            this.ValidITextBox.DisabledState.PlaceholderForeColor = Color.FromArgb(138, 138, 138);
+            this.ValidITextBox.FocusedState.BorderColor = Color.FromArgb(94, 148, 255);
+            this.ValidITextBox.FocusedState.Parent = this.ValidITextBox;
+            this.ValidITextBox.Font = new Font("Segoe UI", 9F);
+            this.ValidITextBox.HoverState.BorderColor = Color.FromArgb(94, 148, 255);
+            this.ValidITextBox.HoverState.Parent = this.ValidITextBox;
+            this.ValidITextBox.Location = new Point(76, 36);
+            this.ValidITextBox.Name = "ValidITextBox";
+            this.ValidITextBox.PasswordChar = '\0';
+            this.ValidITextBox.PlaceholderText = "Введите действительное значение I";
+            this.ValidITextBox.SelectedText = "";
+            this.ValidITextBox.ShadowDecoration.Parent = this.ValidITextBox;
+            this.ValidITextBox.Size = new Size(209, 36);
+            this.ValidITextBox.TabIndex = 9;
+            this.ValidITextBox.TextAlign = HorizontalAlignment.Center;
+            this.ValidITextBox.TextChanged += new EventHandler(this.ValidITextBox_TextChanged);
             // 
             // BackGroundIValueTextBox
             // 
@@ -485,8 +485,8 @@ namespace RadiationOfPlasma.UserControls
             this.Controls.Add(this.SyncCalculationBtn);
             this.Controls.Add(this.ConcentrationTextBoxValue);
             this.Controls.Add(this.BackGroundIValueTextBox);
-            this.Controls.Add(this.ValidITextFob);
-            this.Controls.Add(this.AuthBtn);
+            this.Controls.Add(this.ValidITextBox);
+            this.Controls.Add(this.CalculationBtn);
             this.Font = new Font("Bahnschrift Condensed", 10F);
             this.ForeColor = Color.White;
             this.Margin = new Padding(2, 4, 2, 4);

@@ -11,12 +11,12 @@ namespace RadiationOfPlasma.UserControls
     {
         private Chart RealValuesChart;
         private Chart FakeValuesChart;
-        private SiticoneButton UpdateGrapghBtn;
+        private SiticoneButton UpdateGraphBtn;
         private IContainer components = null;
 
         public Graph() => InitializeComponent();
 
-        private void UpdateGrapghBtn_Click(object sender, EventArgs e)
+        private void UpdateGraphBtn_Click(object sender, EventArgs e)
         {
             // A fresh instance still sees the synchronised data, because Calculation keeps it in
             // static fields.
@@ -55,7 +55,7 @@ namespace RadiationOfPlasma.UserControls
             Series fakeSeries = new Series();
             this.RealValuesChart = new Chart();
             this.FakeValuesChart = new Chart();
-            this.UpdateGrapghBtn = new SiticoneButton();
+            this.UpdateGraphBtn = new SiticoneButton();
             ((ISupportInitialize)(this.RealValuesChart)).BeginInit();
             ((ISupportInitialize)(this.FakeValuesChart)).BeginInit();
             this.SuspendLayout();
@@ -92,37 +92,37 @@ namespace RadiationOfPlasma.UserControls
             this.FakeValuesChart.TabIndex = 1;
             this.FakeValuesChart.Text = "ChartFakeValues";
             // 
-            // UpdateGrapghBtn
+            // UpdateGraphBtn
             // 
-            this.UpdateGrapghBtn.Animated = true;
-            this.UpdateGrapghBtn.BorderRadius = 5;
-            this.UpdateGrapghBtn.CheckedState.Parent = this.UpdateGrapghBtn;
-            this.UpdateGrapghBtn.Cursor = Cursors.Hand;
-            this.UpdateGrapghBtn.CustomImages.Parent = this.UpdateGrapghBtn;
-            this.UpdateGrapghBtn.DisabledState.BorderColor = Color.DarkGray;
-            this.UpdateGrapghBtn.DisabledState.CustomBorderColor = Color.DarkGray;
-            this.UpdateGrapghBtn.DisabledState.FillColor = Color.FromArgb(169, 169, 169);
-            this.UpdateGrapghBtn.DisabledState.ForeColor = Color.FromArgb(141, 141, 141);
-            this.UpdateGrapghBtn.DisabledState.Parent = this.UpdateGrapghBtn;
-            this.UpdateGrapghBtn.FillColor = SystemColors.HotTrack;
-            this.UpdateGrapghBtn.Font = new Font("Bahnschrift Condensed", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.UpdateGrapghBtn.ForeColor = Color.White;
-            this.UpdateGrapghBtn.HoverState.Parent = this.UpdateGrapghBtn;
-            this.UpdateGrapghBtn.Location = new Point(673, 346);
-            this.UpdateGrapghBtn.Name = "UpdateGrapghBtn";
-            this.UpdateGrapghBtn.PressedColor = Color.White;
-            this.UpdateGrapghBtn.ShadowDecoration.Parent = this.UpdateGrapghBtn;
-            this.UpdateGrapghBtn.Size = new Size(200, 45);
-            this.UpdateGrapghBtn.TabIndex = 9;
-            this.UpdateGrapghBtn.Text = "Обновить";
-            this.UpdateGrapghBtn.Click += new EventHandler(this.UpdateGrapghBtn_Click);
+            this.UpdateGraphBtn.Animated = true;
+            this.UpdateGraphBtn.BorderRadius = 5;
+            this.UpdateGraphBtn.CheckedState.Parent = this.UpdateGraphBtn;
+            this.UpdateGraphBtn.Cursor = Cursors.Hand;
+            this.UpdateGraphBtn.CustomImages.Parent = this.UpdateGraphBtn;
+            this.UpdateGraphBtn.DisabledState.BorderColor = Color.DarkGray;
+            this.UpdateGraphBtn.DisabledState.CustomBorderColor = Color.DarkGray;
+            this.UpdateGraphBtn.DisabledState.FillColor = Color.FromArgb(169, 169, 169);
+            this.UpdateGraphBtn.DisabledState.ForeColor = Color.FromArgb(141, 141, 141);
+            this.UpdateGraphBtn.DisabledState.Parent = this.UpdateGraphBtn;
+            this.UpdateGraphBtn.FillColor = SystemColors.HotTrack;
+            this.UpdateGraphBtn.Font = new Font("Bahnschrift Condensed", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.UpdateGraphBtn.ForeColor = Color.White;
+            this.UpdateGraphBtn.HoverState.Parent = this.UpdateGraphBtn;
+            this.UpdateGraphBtn.Location = new Point(673, 346);
+            this.UpdateGraphBtn.Name = "UpdateGraphBtn";
+            this.UpdateGraphBtn.PressedColor = Color.White;
+            this.UpdateGraphBtn.ShadowDecoration.Parent = this.UpdateGraphBtn;
+            this.UpdateGraphBtn.Size = new Size(200, 45);
+            this.UpdateGraphBtn.TabIndex = 9;
+            this.UpdateGraphBtn.Text = "Обновить";
+            this.UpdateGraphBtn.Click += new EventHandler(this.UpdateGraphBtn_Click);
             // 
             // Graph
             // 
             this.AutoScaleDimensions = new SizeF(5F, 16F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(17, 23, 43);
-            this.Controls.Add(this.UpdateGrapghBtn);
+            this.Controls.Add(this.UpdateGraphBtn);
             this.Controls.Add(this.FakeValuesChart);
             this.Controls.Add(this.RealValuesChart);
             this.Font = new Font("Bahnschrift Condensed", 10F);

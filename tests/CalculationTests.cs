@@ -42,7 +42,7 @@ namespace RadiationOfPlasma.Tests
 
         private int Sync(string valid, string background, string concentration)
         {
-            Find<TextBox>(calculation, "ValidITextFob").Text = valid;
+            Find<TextBox>(calculation, "ValidITextBox").Text = valid;
             Find<TextBox>(calculation, "BackGroundIValueTextBox").Text = background;
             Find<TextBox>(calculation, "ConcentrationTextBoxValue").Text = concentration;
             return ClosingMessageBoxes(Find<Button>(calculation, "SyncCalculationBtn").PerformClick);
@@ -50,7 +50,7 @@ namespace RadiationOfPlasma.Tests
 
         private string Calculate()
         {
-            ClosingMessageBoxes(Find<Button>(calculation, "AuthBtn").PerformClick);
+            ClosingMessageBoxes(Find<Button>(calculation, "CalculationBtn").PerformClick);
             return Find<RichTextBox>(calculation, "CalculationResultTextBox").Text;
         }
 
@@ -66,7 +66,7 @@ namespace RadiationOfPlasma.Tests
         [Fact]
         public void SyncWithMissingOrBadValuesWarnsAndStoresNone()
         {
-            Find<TextBox>(calculation, "ValidITextFob").Text = "10";
+            Find<TextBox>(calculation, "ValidITextBox").Text = "10";
             Assert.Equal(1, ClosingMessageBoxes(Find<Button>(calculation, "SyncCalculationBtn").PerformClick));
             Assert.Equal(0, calculation.GetAmountOfSygnals());
 
@@ -82,7 +82,7 @@ namespace RadiationOfPlasma.Tests
         public void CalculatePrintsTheExactAndPlainBackgroundValues()
         {
             Sync("10 20 30", "4 5 6", "1 2 3");
-            Assert.Equal(0, ClosingMessageBoxes(Find<Button>(calculation, "AuthBtn").PerformClick));
+            Assert.Equal(0, ClosingMessageBoxes(Find<Button>(calculation, "CalculationBtn").PerformClick));
             string result = Calculate();
             Assert.Equal("\nКоличество введенных значений: 3\n\nТочные значения фонового сигнала:\n0 324 324 \n"
                 + "Значение при обычном рассчете:\n0 324 1296 ", result.Substring(result.LastIndexOf("\nКоличество")));
@@ -107,8 +107,8 @@ namespace RadiationOfPlasma.Tests
             Sync("10 20 30", "4 5 6", "1 2 3");
             Calculate();
             Graph graph = new Graph();
-            Find<Button>(graph, "UpdateGrapghBtn").PerformClick();
-            Find<Button>(graph, "UpdateGrapghBtn").PerformClick();
+            Find<Button>(graph, "UpdateGraphBtn").PerformClick();
+            Find<Button>(graph, "UpdateGraphBtn").PerformClick();
             Assert.Equal(new[] { "1 0", "1 324", "2 324" }, Points(graph, "RealValuesChart", "Точное Фон. Значение"));
             Assert.Equal(new[] { "1 0", "1 324", "2 1296" }, Points(graph, "FakeValuesChart", "Фон. значение"));
         }
