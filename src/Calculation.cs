@@ -30,7 +30,7 @@ namespace RadiationOfPlasma.UserControls
         /// </summary>
         static int _amountOfSignalM = 0;
 
-        static List<double> _SignalIntensity = new List<double>();
+        static List<double> _signalIntensity = new List<double>();
 
         static List<double> _summaryIntensity = new List<double>();
 
@@ -61,7 +61,7 @@ namespace RadiationOfPlasma.UserControls
 
         static List<double> _resultSum = new List<double>();
 
-        static List<double> _fakeresult = new List<double>();
+        static List<double> _fakeResult = new List<double>();
 
 
         public Calculation() => InitializeComponent();
@@ -73,7 +73,7 @@ namespace RadiationOfPlasma.UserControls
             if (_amountOfSignalM != 0)
             {
                 // Each press computes afresh from the synchronised values.
-                foreach (List<double> list in new[] { _differenceAnalyticalSignal, _summaryIntensity, _realAnalyticalSignal, _fakeSumAnalyticalSignal, _SignalIntensity, _deltaConcentrationValueList, _deltaIValueList, _resultSum, _fakeresult })
+                foreach (List<double> list in new[] { _differenceAnalyticalSignal, _summaryIntensity, _realAnalyticalSignal, _fakeSumAnalyticalSignal, _signalIntensity, _deltaConcentrationValueList, _deltaIValueList, _resultSum, _fakeResult })
                 {
                     list.Clear();
                 }
@@ -125,7 +125,7 @@ namespace RadiationOfPlasma.UserControls
                 //Интенсивность сигнала
                 for (int i = 0; i < _amountOfSignalM; i++)
                 {
-                    _SignalIntensity.Add(_realAnalyticalSignal[i] + _fakeSumAnalyticalSignal[i]);
+                    _signalIntensity.Add(_realAnalyticalSignal[i] + _fakeSumAnalyticalSignal[i]);
                 }
 
                 //Получение дельта значений
@@ -136,12 +136,12 @@ namespace RadiationOfPlasma.UserControls
                     if (i > 0)
                     {
                         _deltaConcentrationValueList.Add(_concentrationValueList[i] - _concentrationValueList[0]);
-                        _deltaIValueList.Add(_SignalIntensity[i] - _SignalIntensity[0]);
+                        _deltaIValueList.Add(_signalIntensity[i] - _signalIntensity[0]);
                     }
                     else
                     {
                         _deltaConcentrationValueList.Add(_concentrationValueList[0]);
-                        _deltaIValueList.Add(_SignalIntensity[0]);
+                        _deltaIValueList.Add(_signalIntensity[0]);
                     }
                 }
                 double[] xs = new double[_amountOfSignalM];
@@ -160,7 +160,7 @@ namespace RadiationOfPlasma.UserControls
                     // offset, both measured from entry 0. The plain value is copied to the second
                     // list before the division below.
                     _resultSum.Add(Math.Pow(_concentrationValueList[i] - _concentrationValueList[0] - (_summaryIntensity[i] - _summaryIntensity[0]), 2));
-                    _fakeresult.Add(_resultSum[i]);
+                    _fakeResult.Add(_resultSum[i]);
                     // Entry 0 divides by the first concentration squared, because delta 0 holds
                     // that raw value.
                     _resultSum[i] /= Math.Pow(_deltaConcentrationValueList[i], 2);
@@ -175,7 +175,7 @@ namespace RadiationOfPlasma.UserControls
                 CalculationResultTextBox.Text += "\nЗначение при обычном рассчете:\n";
                 for (int i = 0; i < _resultSum.Count; i++)
                 {
-                    CalculationResultTextBox.Text += string.Format("{0} ", _fakeresult[i]);
+                    CalculationResultTextBox.Text += string.Format("{0} ", _fakeResult[i]);
                 }
                 // Applies only to the current selection or caret, not to text already written.
                 CalculationResultTextBox.SelectionFont = new Font("Times New Roman", 18, FontStyle.Bold);
@@ -311,14 +311,14 @@ namespace RadiationOfPlasma.UserControls
 
         public double GetFakeCalculationValue(int Position)
         {
-            if (Position <= _fakeresult.Count-1)
-                return _fakeresult[Position];
+            if (Position <= _fakeResult.Count-1)
+                return _fakeResult[Position];
             return 0;
         }
 
-        public int GetAmountOfSygnals()
+        public int GetAmountOfSignals()
             => _amountOfSignalM;
-        public double GetDelaValueC(int Position)
+        public double GetDeltaValueC(int Position)
         {
             if (Position <= _deltaConcentrationValueList.Count-1)
                 return _deltaConcentrationValueList[Position];

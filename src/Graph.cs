@@ -21,7 +21,7 @@ namespace RadiationOfPlasma.UserControls
             // A fresh instance still sees the synchronised data, because Calculation keeps it in
             // static fields.
             Calculation calculation = new Calculation();
-            int amount = calculation.GetAmountOfSygnals();
+            int amount = calculation.GetAmountOfSignals();
             RealValuesChart.Series["Точное Фон. Значение"].Points.Clear();
             FakeValuesChart.Series["Фон. значение"].Points.Clear();
             if (amount > 0)
@@ -30,8 +30,8 @@ namespace RadiationOfPlasma.UserControls
                 {
                     // Series names must match those set in InitializeComponent. The old points
                     // were cleared above, so each click shows the current values once.
-                    RealValuesChart.Series["Точное Фон. Значение"].Points.AddXY(calculation.GetDelaValueC(i), calculation.GetCalculationValue(i));
-                    FakeValuesChart.Series["Фон. значение"].Points.AddXY(calculation.GetDelaValueC(i), calculation.GetFakeCalculationValue(i));
+                    RealValuesChart.Series["Точное Фон. Значение"].Points.AddXY(calculation.GetDeltaValueC(i), calculation.GetCalculationValue(i));
+                    FakeValuesChart.Series["Фон. значение"].Points.AddXY(calculation.GetDeltaValueC(i), calculation.GetFakeCalculationValue(i));
                 }
             }
         }

@@ -59,7 +59,7 @@ namespace RadiationOfPlasma.Tests
         {
             Sync("1 2", "3 4", "5 6");
             Assert.Equal(0, Sync("10 20  30", "4 5 6", "1 3 4"));
-            Assert.Equal(3, calculation.GetAmountOfSygnals());
+            Assert.Equal(3, calculation.GetAmountOfSignals());
             Assert.Equal("Успешная синхронизация. Значения сохранены!", Find<RichTextBox>(calculation, "CalculationResultTextBox").Text);
         }
 
@@ -68,14 +68,14 @@ namespace RadiationOfPlasma.Tests
         {
             Find<TextBox>(calculation, "ValidITextBox").Text = "10";
             Assert.Equal(1, ClosingMessageBoxes(Find<Button>(calculation, "SyncCalculationBtn").PerformClick));
-            Assert.Equal(0, calculation.GetAmountOfSygnals());
+            Assert.Equal(0, calculation.GetAmountOfSignals());
 
             Assert.Equal(1, Sync("10 20 30", "4 5", "1 3 4"));
-            Assert.Equal(0, calculation.GetAmountOfSygnals());
+            Assert.Equal(0, calculation.GetAmountOfSignals());
 
             Sync("10 20 30", "4 5 6", "1 3 4");
             Assert.Equal(1, Sync("10 2x 30", "4 5 6", "1 3 4"));
-            Assert.Equal(0, calculation.GetAmountOfSygnals());
+            Assert.Equal(0, calculation.GetAmountOfSignals());
         }
 
         [Fact]
