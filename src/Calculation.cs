@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using System.Linq;
-using RadiationOfPlasma.UserControls;
 
 namespace RadiationOfPlasma.UserControls
 {
@@ -144,13 +142,7 @@ namespace RadiationOfPlasma.UserControls
                         _deltaIValueList.Add(_signalIntensity[0]);
                     }
                 }
-                double[] xs = new double[_amountOfSignalM];
-                for (int i = 0; i < _amountOfSignalM; i++)
-                {
-                    xs[i] = _deltaConcentrationValueList[i];
-                }
-
-                LSM lsm = new LSM(xs, _deltaIValueList.ToArray());
+                LSM lsm = new LSM(_deltaConcentrationValueList.ToArray(), _deltaIValueList.ToArray());
                 lsm.Polynomial(2);
 
                 for (int i = 0; i < _amountOfSignalM; i++)
@@ -218,13 +210,13 @@ namespace RadiationOfPlasma.UserControls
                     // go to Convert.ToInt32, which throws on non-numeric text; the sync then stops with a message.
                     if (double.TryParse(item, out double result))
                     {
-                       _validAnalyticalSignal.Add(Convert.ToDouble(result));
+                        _validAnalyticalSignal.Add(result);
                     }
                     else
                     {
                         try
                         {
-                            _validAnalyticalSignal.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                            _validAnalyticalSignal.Add(Convert.ToInt32(item));
                         }
                         catch (FormatException)
                         {
@@ -235,7 +227,6 @@ namespace RadiationOfPlasma.UserControls
                 }
             }
 
-            words = null;
             words = _backgroundValueI.Split(' ');
 
             // перебор слов
@@ -245,13 +236,13 @@ namespace RadiationOfPlasma.UserControls
                 {
                     if (double.TryParse(item, out double result))
                     {
-                        _fakeAnalyticalSignal.Add(Convert.ToDouble(result));
+                        _fakeAnalyticalSignal.Add(result);
                     }
                     else
                     {
                         try
                         {
-                            _fakeAnalyticalSignal.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                            _fakeAnalyticalSignal.Add(Convert.ToInt32(item));
                         }
                         catch (FormatException)
                         {
@@ -262,7 +253,6 @@ namespace RadiationOfPlasma.UserControls
                 }
             }
 
-            words = null;
             words = _concentrationValue.Split(' ');
 
             // перебор слов
@@ -272,13 +262,13 @@ namespace RadiationOfPlasma.UserControls
                 {
                     if (double.TryParse(item, out double result))
                     {
-                        _concentrationValueList.Add(Convert.ToDouble(result));
+                        _concentrationValueList.Add(result);
                     }
                     else
                     {
                         try
                         {
-                            _concentrationValueList.Add(Convert.ToDouble(Convert.ToInt32(item)));
+                            _concentrationValueList.Add(Convert.ToInt32(item));
                         }
                         catch (FormatException)
                         {
